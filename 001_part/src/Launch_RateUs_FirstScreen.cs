@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Launch_RateUs_FirstScreen : MonoBehaviour {
+
+	public virtual void Main (){
+	}
+
+}
