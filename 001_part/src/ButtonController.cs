@@ -222,10 +222,10 @@ public class ButtonController : MonoBehaviour{
 			
 			cashScript.GetCash();
 			
-			// Wraps past the last scene to 1 rather than 0, so the main menu is skipped; for
-			// example, with 5 scenes, level 4 goes to 1.
+			// Wraps past the last level to 1 rather than 0, so the main menu is skipped; the last
+			// scene of the build is GetCoins, so with 4 scenes, level 2 goes to 1.
 			level += 1;
-			if(level == Application.levelCount)
+			if(level == Application.levelCount - 1)
 				level = 1;
 			Application.LoadLevel(level);
 			VehicleSpawn.deaths = 0;

@@ -52,6 +52,15 @@ public class HeliMove : MonoBehaviour
     private HeliReach tempHeliReachScript;
     private HeliFire tempHeliFireScript;
 
+    // Hovers up to 10 units above and behind where it stands.
+    public virtual void Start()
+    {
+        actualPosition = transform.position;
+        yValue = (int)(actualPosition.y + 10);
+        zValue = (int)(actualPosition.z + 10);
+        StartCoroutine(Moving());
+    }
+
     public virtual void Update()
     {
         // smoothDeltaTime keeps rotor speed steady despite frame-time spikes.

@@ -49,7 +49,8 @@ public class PackButton : MonoBehaviour
 		if(flag==true && Time.realtimeSinceStartup>=timeSet)
 		ButtonClick();
 	
-		if(JCBridge.inAppResponse != 0)
+		// A paid answer is the number of the pack bought, and only that pack's button adds its coins.
+		if(JCBridge.inAppResponse < 0 || JCBridge.inAppResponse > 0 && myName == "Pack" + JCBridge.inAppResponse)
 		{
 			if(JCBridge.inAppResponse == 1)
 			{

@@ -6,6 +6,6 @@ public class onOffSound : MonoBehaviour {
 		if(mute)
 			audio.mute = mute;
 		else
-			audio.mute = !mute;
+			audio.mute = false;
 	}
 }

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A run of the example with prefs kept in memory: typed commands in, what they printed out.</summary>
+public sealed class Play
+{
+	static Dictionary<FieldInfo, object> pristine;
+	readonly StringWriter output = new StringWriter();
+	readonly Shell shell;
+
+	public Play(string prefs = "", int width = 480, int height = 320)
+	{
+		ResetStatics();
+		shell = new Shell(output, null, width, height, prefs);
+	}
+
+	// The game's statics live as long as the process; each run starts them as a fresh program would.
+	static void ResetStatics()
+	{
+		var fields = typeof(ButtonController).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly && !f.DeclaringType.IsGenericTypeDefinition);
+		pristine ??= fields.ToDictionary(f => f, f => f.GetValue(null));
+		foreach (var pair in pristine) pair.Key.SetValue(null, pair.Value);
+	}
+
+	/// <summary>Runs the commands and returns what they printed.</summary>
+	public string Run(params string[] commands)
+	{
+		output.GetStringBuilder().Clear();
+		foreach (var command in commands) shell.Execute(command);
+		return output.ToString();
+	}
+
+	public string Screen() => Run("screen");
+
+	/// <summary>The one active object whose path is name or ends with it.</summary>
+	public static GameObject Find(string name) => Engine.FindAll(name).Single();
+
+	public static T Get<T>(string name) where T : Component => Find(name).GetComponent<T>();
+
+	[DllImport("__Internal")]
+	public static extern void StoreKitSetAnswer(int value);
+}
