@@ -15,10 +15,14 @@ public sealed class Play
 	readonly StringWriter output = new StringWriter();
 	readonly Shell shell;
 
-	public Play(string prefs = "", int width = 480, int height = 320)
+	/// <summary>Everything printed since the start.</summary>
+	public string All { get; private set; } = "";
+
+	public Play(string prefs = "", int width = 480, int height = 320, string file = null)
 	{
 		ResetStatics();
-		shell = new Shell(output, null, width, height, prefs);
+		shell = new Shell(output, file, width, height, prefs);
+		Run();
 	}
 
 	// The game's statics live as long as the process; each run starts them as a fresh program would.
@@ -33,9 +37,11 @@ public sealed class Play
 	/// <summary>Runs the commands and returns what they printed.</summary>
 	public string Run(params string[] commands)
 	{
-		output.GetStringBuilder().Clear();
 		foreach (var command in commands) shell.Execute(command);
-		return output.ToString();
+		string text = output.ToString();
+		output.GetStringBuilder().Clear();
+		All += text;
+		return text;
 	}
 
 	public string Screen() => Run("screen");

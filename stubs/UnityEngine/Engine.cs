@@ -64,7 +64,7 @@ namespace UnityEngine
 
 		/// <summary>The active objects whose path is NAME or ends with "/NAME".</summary>
 		public static List<GameObject> FindAll(string name) =>
-			objects.Where(g => g.activeInHierarchy && (g.name == name || PathOf(g).EndsWith("/" + name))).ToList();
+			objects.Where(g => g.activeInHierarchy && ("/" + PathOf(g)).EndsWith("/" + name)).ToList();
 
 		public static void Click(GameObject go) => mouseDown = go;
 		public static void Touch(Vector2 screenPosition) => touchBegin = screenPosition;
