@@ -142,9 +142,14 @@ public class LevelTests
 		Assert.InRange(police.position.z, 14, 26);
 		Assert.False(Shows("Bullet(Clone)"));
 		Assert.Equal(100, TruckHealth.health);
-		bool fired = false;
-		for (int i = 0; i < 180; i++) { play.Run("wait 0.02"); fired |= Shows("Police1/Gun/Bullet(Clone)") || Shows("Police2/Gun/Bullet(Clone)"); }
-		Assert.True(fired);
+		bool fired = false, sparked = false;
+		for (int i = 0; i < 180; i++)
+		{
+			play.Run("wait 0.02");
+			fired |= Shows("Police1/Gun/Bullet(Clone)") || Shows("Police2/Gun/Bullet(Clone)");
+			sparked |= Shows("Gun/Spark(Clone)");
+		}
+		Assert.True(fired && sparked);
 		Assert.True(TruckHealth.health < 100);
 	}
 
