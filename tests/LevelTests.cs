@@ -27,6 +27,18 @@ public class LevelTests
 		return FormattableString.Invariant($"mouse {yaw} {Pitch(from) - Pitch(to)}");
 	}
 
+	// Runs frame by frame for the given seconds: whether each condition held after some frame.
+	static bool[] Seen(Play play, float seconds, params Func<bool>[] conditions)
+	{
+		var seen = new bool[conditions.Length];
+		for (int i = 0; i < seconds * 60; i++)
+		{
+			play.Run("wait 0.01");
+			for (int c = 0; c < conditions.Length; c++) seen[c] |= conditions[c]();
+		}
+		return seen;
+	}
+
 	static Vector3 Centre(string name) => Play.Find(name).transform.position + new Vector3(0, 1, 0);
 
 	[Fact]
@@ -142,14 +154,7 @@ public class LevelTests
 		Assert.InRange(police.position.z, 14, 26);
 		Assert.False(Shows("Bullet(Clone)"));
 		Assert.Equal(100, TruckHealth.health);
-		bool fired = false, sparked = false;
-		for (int i = 0; i < 180; i++)
-		{
-			play.Run("wait 0.02");
-			fired |= Shows("Police1/Gun/Bullet(Clone)") || Shows("Police2/Gun/Bullet(Clone)");
-			sparked |= Shows("Gun/Spark(Clone)");
-		}
-		Assert.True(fired && sparked);
+		Assert.Equal(new[] { true, true }, Seen(play, 3, () => Shows("Police1/Gun/Bullet(Clone)") || Shows("Police2/Gun/Bullet(Clone)"), () => Shows("Gun/Spark(Clone)")));
 		Assert.True(TruckHealth.health < 100);
 	}
 
@@ -162,9 +167,7 @@ public class LevelTests
 		play.Run("wait 17");
 		Assert.InRange(heli.position.z, 24, 36);
 		Assert.InRange(heli.position.y, 14, 26);
-		bool fired = false;
-		for (int i = 0; i < 120; i++) { play.Run("wait 0.02"); fired |= Shows("Helicopter1/Gun/Bullet(Clone)"); }
-		Assert.True(fired);
+		Assert.Equal(new[] { true }, Seen(play, 2, () => Shows("Helicopter1/Gun/Bullet(Clone)")));
 	}
 
 	[Fact]

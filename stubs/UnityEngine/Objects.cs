@@ -113,7 +113,6 @@ namespace UnityEngine
 		public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
 		public void SendMessage(string method, object value, SendMessageOptions options) => Engine.Send(new[] { this }, method, value, options);
 		public void BroadcastMessage(string method) => BroadcastMessage(method, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string method, object value) => BroadcastMessage(method, value, SendMessageOptions.RequireReceiver);
 		public void BroadcastMessage(string method, SendMessageOptions options) => BroadcastMessage(method, null, options);
 		public void BroadcastMessage(string method, object value, SendMessageOptions options)
 		{
@@ -151,10 +150,8 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type type) => gameObject.GetComponentsInChildren(type, false);
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) => gameObject.GetComponentsInChildren(type, includeInactive);
 		public void SendMessage(string method) => gameObject.SendMessage(method);
-		public void SendMessage(string method, object value) => gameObject.SendMessage(method, value);
 		public void SendMessage(string method, object value, SendMessageOptions options) => gameObject.SendMessage(method, value, options);
 		public void BroadcastMessage(string method) => gameObject.BroadcastMessage(method);
-		public void BroadcastMessage(string method, object value) => gameObject.BroadcastMessage(method, value);
 		public void BroadcastMessage(string method, SendMessageOptions options) => gameObject.BroadcastMessage(method, options);
 		public void BroadcastMessage(string method, object value, SendMessageOptions options) => gameObject.BroadcastMessage(method, value, options);
 		public void SendMessageUpwards(string method, object value, SendMessageOptions options) => gameObject.SendMessageUpwards(method, value, options);

@@ -51,21 +51,17 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Collider otherCollider;
 	}
 
 	public class Collision
 	{
 		public ContactPoint[] contacts;
-		public Collider collider => contacts[0].otherCollider;
-		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform => collider.attachedRigidbody ? collider.attachedRigidbody.transform : collider.transform;
 	}
@@ -75,8 +71,7 @@ namespace UnityEngine
 		internal static HashSet<(int, int)> touching = new HashSet<(int, int)>();
 		internal static bool[,] ignore = new bool[32, 32];
 
-		public static void IgnoreLayerCollision(int layer1, int layer2) => IgnoreLayerCollision(layer1, layer2, true);
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignoreIt) { ignore[layer1, layer2] = ignoreIt; ignore[layer2, layer1] = ignoreIt; }
+		public static void IgnoreLayerCollision(int layer1, int layer2) => ignore[layer1, layer2] = ignore[layer2, layer1] = true;
 
 		static List<Collider> Colliders() =>
 			Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
@@ -120,7 +115,7 @@ namespace UnityEngine
 			Vector3 lo = new Vector3(Math.Max(smin.x, omin.x), Math.Max(smin.y, omin.y), Math.Max(smin.z, omin.z));
 			Vector3 hi = new Vector3(Math.Min(smax.x, omax.x), Math.Min(smax.y, omax.y), Math.Min(smax.z, omax.z));
 			Vector3 normal = ((smin + smax) / 2 - (omin + omax) / 2).normalized;
-			return new Collision { contacts = new[] { new ContactPoint { point = (lo + hi) / 2, normal = normal, thisCollider = self, otherCollider = other } } };
+			return new Collision { contacts = new[] { new ContactPoint { point = (lo + hi) / 2, normal = normal, otherCollider = other } } };
 		}
 
 		static void Notify(Collider c, string message, object argument)
@@ -155,7 +150,7 @@ namespace UnityEngine
 				}
 				if (miss || enter > exit || enter <= 0 || enter > distance || enter >= best) continue;
 				best = enter;
-				hitInfo = new RaycastHit { point = origin + d * enter, distance = enter, collider = c };
+				hitInfo = new RaycastHit { point = origin + d * enter, collider = c };
 			}
 			return hitInfo.collider != null;
 		}
