@@ -52,7 +52,7 @@ public class HeliMove : MonoBehaviour
     private HeliReach tempHeliReachScript;
     private HeliFire tempHeliFireScript;
 
-    // Hovers up to 10 units above and behind where it stands.
+    // Hovers from where it stands up to 10 units higher and 10 units either way along z.
     public virtual void Start()
     {
         actualPosition = transform.position;
