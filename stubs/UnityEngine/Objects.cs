@@ -56,7 +56,6 @@ namespace UnityEngine
 			AddComponent(typeof(Transform));
 		}
 
-		public GameObject gameObject => this;
 		public Transform transform => (Transform)components[0];
 		public bool activeSelf => activeSelf_;
 		public bool activeInHierarchy => !isPrefab && Alive && activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
