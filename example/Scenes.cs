@@ -377,7 +377,9 @@ public static class Scenes
 			fields.GetField($"Pack{i}Texture_Normal").SetValue(store, pack.Get<GUITexture>().texture);
 			fields.GetField($"Pack{i}Texture_Glow").SetValue(store, Texture($"Pack{i}-glow"));
 		}
-		store.back_button = Button("back_button", null, 10, 280, 60, 30).Get<GUITexture>();
+		var back = Button("back_button", null, 10, 280, 60, 30, typeof(ToLoadScene));
+		back.Get<ToLoadScene>().str = "MainMenu";
+		store.back_button = back.Get<GUITexture>();
 		store.TScreen = Button("TransactionScreen", null, 90, 60, 300, 200).Get<GUITexture>();
 		store.iPadFont = bigNumbers;
 	}

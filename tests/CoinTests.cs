@@ -71,6 +71,14 @@ public class CoinTests
 	}
 
 	[Fact]
+	public void ClickOnBackReturnsToTheMenu()
+	{
+		var play = CoinStore();
+		play.Run("click back_button", "wait 0.5");
+		Assert.Contains("scene 0 MainMenu", play.Screen());
+	}
+
+	[Fact]
 	public void LeaderboardAndAchievementCallsReachThePlugin()
 	{
 		var play = new Play();
