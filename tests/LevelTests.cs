@@ -193,6 +193,10 @@ public class LevelTests
 		Assert.Contains("Rocket(Clone)", play.Run("fire", "world"));
 		play.Run("wait 2");
 		Assert.False(police);
+
+		// Twenty rockets a gun: after them, holding fire launches no more.
+		play.Run("fire 11", "wait 3.5");
+		Assert.DoesNotContain("Rocket(Clone)", play.Run("fire", "world"));
 	}
 
 	[Fact]
@@ -226,6 +230,16 @@ public class LevelTests
 		play.Run("wait 4");
 		Assert.Equal("250", cash.text);
 		Assert.True(Shows("HeliSpawnPoint/PoliceHeli(Clone)"));
+
+		// In slow motion (shorter frames) the wreck still rises, falls and explodes on the platform.
+		Time.timeScale = 0.5f;
+		Play.Find("Police2").SendMessage("DestroyDirect");
+		play.Run("wait 0.1");
+		var slowWreck = Play.Find("DeadPolice(Clone)").transform;
+		play.Run("wait 1");
+		Assert.True(slowWreck.position.y > 5);
+		play.Run("wait 5");
+		Assert.False(slowWreck);
 	}
 
 	[Fact]
@@ -310,6 +324,9 @@ public class LevelTests
 	public void ReplayWithoutTheCashShowsTheNoMoneyBoxAndLevel1Restarts()
 	{
 		var play = GameOverInLevel2("Cash=99");
+		// Cash earned in the attempt doesn't count: the replay is paid from the cash at level start.
+		Play.Find("Police1").SendMessage("DestroyDirect");
+		play.Run("wait 4");
 		KillTruck(play);
 		play.Run("click CurrentLevel", "wait 0.5");
 		Assert.Contains("GUI/NoMoneyBox", play.Screen());

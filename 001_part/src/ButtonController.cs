@@ -250,7 +250,7 @@ public class ButtonController : MonoBehaviour{
 			// Replaying costs 100 per level beyond the first: level 1 is free and level 4 costs
 			// 300.
 			int cashReq = (level-1)*100;
-			if(cashReq <= cashScript.CashAmount()){
+			if(cashReq <= cashOnLevelStart){
 				VehicleSpawn.deaths = 0;
 				Application.LoadLevel(level);
 				

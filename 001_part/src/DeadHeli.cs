@@ -52,10 +52,10 @@ public class DeadHeli : MonoBehaviour
     public virtual IEnumerator RotateHeli()
     {       
         iTween.RotateTo(this.transform.gameObject, new Hashtable { { "rotation", requiredRotation }, { "speed", 70 } });
-        // The move target is fixed here and does not use reqPos from GetPosition.
-        iTween.MoveTo(gameObject, new Hashtable { { "x", -10 }, { "y", 0 }, { "z", 90 }, { "speed", 10 } });
+        // The target and the delay come from the route GetPosition picked.
+        iTween.MoveTo(gameObject, new Hashtable { { "x", reqPos.x }, { "y", reqPos.y }, { "z", reqPos.z }, { "speed", 10 } });
         
-        yield return new WaitForSeconds(1);
+        yield return new WaitForSeconds(timeGap);
         
         if (destSound && !Sound.mute)
 	        lgObject.audio.PlayOneShot(destSound);

@@ -14,8 +14,8 @@ public class DeadVehicle : MonoBehaviour
 
 	private bool moveUp;
 	/// <summary>
-	/// Speed drops by 0.5 each frame going up and grows by 0.5 going down, so the arc depends on
-	/// frame rate.
+	/// Speed drops by 30 a second going up and grows by 30 a second going down (0.5 a frame at
+	/// 60 fps), so the wreck reaches its peak at any frame rate.
 	/// </summary>
 	private float speed = 40; //vertical Speed
 	private Vector3 actualPosition;
@@ -46,7 +46,7 @@ public class DeadVehicle : MonoBehaviour
 	    {
 			transform.Translate(Vector3.up * Time.deltaTime * speed, Space.World);
 			transform.Rotate(xRot * Time.deltaTime, yRot * Time.deltaTime, zRot * Time.deltaTime, Space.World);
-			speed -= 0.5f;
+			speed -= 30f * Time.deltaTime;
 			
 			if(transform.position.y >= actualPosition.y + 15)
 			{
@@ -62,7 +62,7 @@ public class DeadVehicle : MonoBehaviour
 		{
 			transform.Translate(-Vector3.up * Time.deltaTime * speed, Space.World);
 			transform.Rotate(xRot * Time.deltaTime, yRot * Time.deltaTime, zRot * Time.deltaTime, Space.World);
-			speed += 0.5f;
+			speed += 30f * Time.deltaTime;
 		}	    
 	}
  

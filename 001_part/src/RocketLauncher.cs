@@ -25,6 +25,7 @@ public class RocketLauncher : MonoBehaviour {
 		instantiatedProjectile.velocity = transform.TransformDirection(new Vector3(0, 0, initialSpeed));
 		
 		lastShot = Time.time;
+		ammoCount--;
 	}
 
 	public virtual void Main (){

@@ -29,7 +29,7 @@ public class SoundScript : MonoBehaviour {
     }
 	
 	public void OnDisable () {
-		if(root.audio.isPlaying)
+		if(root.audio && root.audio.isPlaying)
 			if(transform.name == "LevelCompletion" || transform.name == "GameOver" || transform.name == "PauseMenu")
 				root.audio.Stop();			
 	}		

@@ -21,6 +21,7 @@ public class SpawnHeli : MonoBehaviour
     private Transform spawnHeli;
 
     public virtual void  Awake() {
+        counter = 0;
         heliDeaths = 0;
         helis = heliStore.childCount;
         helicopter = new Transform[helis];

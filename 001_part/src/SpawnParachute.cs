@@ -43,5 +43,6 @@ public class SpawnParachute : MonoBehaviour {
 		rot.x = 0;
 		rot.y = 0;
 		rot.z = 0;
+		rot.w = 1;
 	}
 }

@@ -48,9 +48,9 @@ public class TruckHealthBar : MonoBehaviour
         // bar removes 65 px.
         decreaseHealth = guiHealth*damageRate;
             
-        // The check comes before subtracting, so the last hit can leave a negative width.
+        // The last hit leaves the bar empty rather than at a negative width.
         if (guiTexture.pixelInset.width >= 0) {
-            var barDec = guiTexture.pixelInset.width - decreaseHealth;
+            var barDec = Mathf.Max(0, guiTexture.pixelInset.width - decreaseHealth);
             var iTex = guiTexture.pixelInset;
             guiTexture.pixelInset = iTex = new Rect(iTex.x,iTex.y,barDec,iTex.height);  
         }

@@ -24,8 +24,9 @@ public class VehicleSpawn : MonoBehaviour
 
     // Check for children and enable first vehicle move script 
     public virtual void  Awake() {
-        // Static counters persist across scene loads, so deaths and levelCompleted are reset on
-        // each Awake.
+        // Static counters persist across scene loads, so counter, deaths and levelCompleted are
+        // reset on each Awake.
+        counter = 0;
         deaths = 0;
         levelCompleted = false;
 
